@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+public class SplashEvent : MonoBehaviour {
+	
+	public SplashEvent(){
+
+	}
+	// Use this for initialization
+	void Start () {
+
+		PlayerPrefs.DeleteKey("EVENT_START");
+
+		StartCoroutine(LoadMainScene());
+
+	}
+
+
+	IEnumerator LoadMainScene() {
+
+		yield return new WaitForSeconds(1.5f);
+
+		// MainScene is loaded when no CURRENT_LEVEL has been saved yet.
+		Application.LoadLevel(PlayerPrefs.GetString("CURRENT_LEVEL","MainScene"));
+	}
+}
