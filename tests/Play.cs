@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,11 +8,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays scenes as the example builds them, with typed commands, on fresh saved progress.
-public abstract class Play {
+public abstract class Play : IDisposable {
 	protected const string Close = "click GameEvents CloseDialoguePanel";
 	
 	protected Play(){
 		PlayerPrefs.path = Path.GetTempFileName();
+	}
+	
+	public void Dispose(){
+		File.Delete(PlayerPrefs.path);
 	}
 	
 	protected static void Load(string scene, params string[] commands){

@@ -67,18 +67,12 @@ public class PlayerTests : Play {
 	
 	[Fact]
 	public void AnimationFollowsThePlayersState(){
-		Load("Level0", "wait 0.1");
-		Assert.Equal("FALL", C<Animator>("Player").state);
-		Do("touch Player Ground");
-		Assert.Equal("IDLE", C<Animator>("Player").state);
-		Do("click Player OnMoveRight");
-		Assert.Equal("WALK", C<Animator>("Player").state);
-		Do("click Player OnJump", "wait 0.02");
-		Assert.Equal("JUMP", C<Animator>("Player").state);
-		Do("wait 1");
-		Assert.Equal("FALL", C<Animator>("Player").state);
-		Do("touch Player Enemy1");
-		Assert.Equal("HURT", C<Animator>("Player").state);
+		Load("Level0");
+		foreach(var (command, state) in new[] { ("wait 0.1", "FALL"), ("touch Player Ground", "IDLE"), ("click Player OnMoveRight", "WALK"),
+				("click Player OnJump", "FALL"), ("wait 0.02", "JUMP"), ("wait 1", "FALL"), ("touch Player Enemy1", "HURT") }){
+			Do(command);
+			Assert.Equal(state, C<Animator>("Player").state);
+		}
 	}
 	
 	[Theory]

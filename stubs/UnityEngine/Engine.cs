@@ -95,9 +95,9 @@ namespace UnityEngine {
 			}
 			try {
 				m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
-			} catch(TargetInvocationException e){
-				// As the engine does, an error in a script is logged and the frame goes on.
-				Console.Error.WriteLine(e.InnerException);
+			} catch(Exception e){
+				// As the engine does, an error in a script or a message with the wrong arguments is logged and the frame goes on.
+				Console.Error.WriteLine(e.InnerException ?? e);
 			}
 			return true;
 		}
