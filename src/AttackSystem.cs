@@ -155,7 +155,7 @@ public class AttackSystem : MonoBehaviour {
 		} else if(currentCombo == 2){
 			anim.Play("WEAPON1 COMBO2");
 			SoundManager.instance.AttackSound(2);
-			currentCombo = 1;
+			currentCombo = 0;
 		}
 	}
 	
@@ -171,13 +171,13 @@ public class AttackSystem : MonoBehaviour {
 		} else if(currentCombo == 3){
 			anim.Play("WEAPON2 COMBO3");
 			SoundManager.instance.AttackSound(3);
-			currentCombo = 1;
+			currentCombo = 0;
 		}
 	}
 	
 	void comboManager(){
-		// At the maximum combo the count is not raised. The weapon method has already wrapped it
-		// to 1.
+		// After the last swing of a chain the weapon method has set the count to 0, so this raises it
+		// back to 1.
 		if(currentCombo < maxCombo){
 			currentCombo++;
 			if(!comboActive){
@@ -200,12 +200,12 @@ public class AttackSystem : MonoBehaviour {
 	
 	public IEnumerator comboTimer(){
 		comboActive = true;
-		// If no further hit raised the combo within 1 s, the combo resets. Otherwise the timer
+		// If no further hit changed the combo within 1 s, the combo resets. Otherwise the timer
 		// waits again.
 		int count = currentCombo;
 		yield return new WaitForSeconds(1f);
 	
-		if(count < currentCombo){
+		if(count != currentCombo){
 			StartCoroutine(comboTimer());
 		} else {
 			currentCombo = 1;

@@ -58,12 +58,12 @@ public class EnemyController : MonoBehaviour {
 		active = false;
 		yield return new WaitForSeconds(Random.Range(0,3)); //Enemy Stops Facing Player
 		
+		// This is cleared before the restart call, which sets it again for the new cycle.
+		AIactive = false;
+		
 		if(forceActive){
 			StartCoroutine(enemyAI());
 		}
-		
-		// This is cleared after the restart call, so it is false even while a new cycle runs.
-		AIactive = false;
 	}
 	
 	void Update () {
@@ -146,7 +146,7 @@ public class EnemyController : MonoBehaviour {
 			
 			active = false;
 			forceActive = false;
-			if(other.gameObject.transform.position.x > gameObject.transform.position.x && destructible){
+			if(other.gameObject.transform.position.x > gameObject.transform.position.x){
 				gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(-150,150));
 			} else {
 				gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(150,150));

@@ -183,7 +183,7 @@ public class PlayerController : MonoBehaviour {
 			enemyCounter++;
 			enemyContact = true;
 			
-			if(other.gameObject.transform.position.x > gameObject.transform.position.x && !damaged){
+			if(other.gameObject.transform.position.x > gameObject.transform.position.x){
 				player.AddForce(new Vector2(-150,150));
 			} else {
 				player.AddForce(new Vector2(150,150));

@@ -101,14 +101,14 @@ public class PlayerTests : Play {
 	[InlineData(0, 1)]
 	[InlineData(1, 2)]
 	[InlineData(2, 3)]
-	public void CombosChainByWeaponAndResetAfterASecond(int weapon, int chain){
+	public void CombosChainByWeaponRestartAfterTheLastSwingAndResetAfterASecond(int weapon, int chain){
 		PlayerPrefs.SetInt("WEAPON", weapon);
 		Load("Level0");
 		Animator anim = C<Animator>("Weapon" + weapon);
-		for(int hit = 1; hit <= chain; hit++){
+		for(int hit = 0; hit < 2 * chain; hit++){
 			Do("press k", "release k");
-			Assert.Equal("WEAPON" + weapon + " COMBO" + hit, anim.state);
-			Assert.Equal("attack" + hit, O("GameEvents").GetComponents<AudioSource>()[1].clip.name);
+			Assert.Equal("WEAPON" + weapon + " COMBO" + (hit % chain + 1), anim.state);
+			Assert.Equal("attack" + (hit % chain + 1), O("GameEvents").GetComponents<AudioSource>()[1].clip.name);
 			Do("wait 0.5");
 		}
 		Do("wait 1.5", "press k");

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,9 @@ public class WorldTests : Play {
 		Assert.Equal(x, O("Enemy1").transform.position.x);
 		Do("wait 3");
 		Assert.True(O("Enemy1").transform.position.x < x);
+		// Once the AI has restarted itself, it still reads as running, so a later contact starts no second loop.
+		Do("wait 4");
+		Assert.True((bool)typeof(EnemyController).GetField("AIactive", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(C<EnemyController>("Enemy1")));
 	}
 	
 	[Fact]
