@@ -3,9 +3,6 @@ using System.Collections;
 
 public class SplashEvent : MonoBehaviour {
 	
-	public SplashEvent(){
-
-	}
 	// Use this for initialization
 	void Start () {
 
