@@ -43,7 +43,7 @@ public class GameEvents : MonoBehaviour {
 	public GameObject portal;
 	
 	void Start(){
-		PlayerPrefs.SetString("CURRENT_LEVEL", Application.loadedLevelName.ToString());
+		PlayerPrefs.SetString("CURRENT_LEVEL", Application.loadedLevelName);
 	
 		// The crystal labels are parsed as ints later, so empty text defaults to "0".
 		if(crystalRequired.text.Equals(string.Empty)){
@@ -56,7 +56,7 @@ public class GameEvents : MonoBehaviour {
 		
 		instance = this;
 		// The intro plays once, on the main scene, at quest 1, before EVENT_START is saved.
-		if(Application.loadedLevelName.ToString().Equals("MainScene") && PlayerPrefs.GetInt("EVENT_START", 0) == 0 && PlayerPrefs.GetInt("QUEST", 1) == 1){
+		if(Application.loadedLevelName.Equals("MainScene") && PlayerPrefs.GetInt("EVENT_START", 0) == 0 && PlayerPrefs.GetInt("QUEST", 1) == 1){
 			StartCoroutine(showIntro());
 		}
 	}
@@ -76,8 +76,8 @@ public class GameEvents : MonoBehaviour {
 	}
 	
 	public void CrystalUpdate(int amount, bool increase){
-		int tempCount = int.Parse(crystalCount.text.ToString ());
-		int tempRequired = int.Parse(crystalRequired.text.ToString ());
+		int tempCount = int.Parse(crystalCount.text);
+		int tempRequired = int.Parse(crystalRequired.text);
 		
 		if(increase){
 			amount = tempCount + amount;
@@ -92,7 +92,7 @@ public class GameEvents : MonoBehaviour {
 		if(amount >= tempRequired){
 			showDialogue ("Level Complete", 0);
 			portal.GetComponent<BoxCollider2D>().enabled = true;
-			switch(Application.loadedLevelName.ToString()){
+			switch(Application.loadedLevelName){
 			case "Level0":
 				portal.GetComponent<PortalScript>().warp = "Level1";
 				break;
@@ -157,7 +157,7 @@ public class GameEvents : MonoBehaviour {
 		// runs the stage's outcome.
 		switch (dialogueMode){
 		case 1:
-			Application.LoadLevel(Application.loadedLevelName.ToString());
+			Application.LoadLevel(Application.loadedLevelName);
 			break;
 		case 2:
 			if(dialogueIndex == 4){
@@ -246,7 +246,7 @@ public class GameEvents : MonoBehaviour {
 	public void executeSelection(){
 		switch (mode){
 		case 1:
-			switch(Application.loadedLevelName.ToString()){
+			switch(Application.loadedLevelName){
 			case "Level2":
 				// The quest only advances when leaving the last level of a chain by the portal.
 				PlayerPrefs.SetInt("QUEST", 2);
@@ -276,6 +276,6 @@ public class GameEvents : MonoBehaviour {
 	}
 	
 	public void Restart(){
-		Application.LoadLevel(Application.loadedLevelName.ToString());
+		Application.LoadLevel(Application.loadedLevelName);
 	}
 }
